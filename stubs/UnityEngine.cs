@@ -137,12 +137,13 @@ namespace UnityEngine {
 		public float remainingDistance { get { return hasPath ? Vector3.Distance(transform.position, mDestination) : 0; } }
 
 		internal void Move(float deltaTime) {
-			float lLeft = remainingDistance - stoppingDistance;
+			float lRemaining = remainingDistance;
+			float lLeft = lRemaining - stoppingDistance;
 			if (lLeft <= 0) {
 				velocity = new Vector3();
 				return;
 			}
-			Vector3 lDirection = (mDestination - transform.position) * (1 / remainingDistance);
+			Vector3 lDirection = (mDestination - transform.position) * (1 / lRemaining);
 			velocity = lDirection * speed;
 			transform.position = transform.position + lDirection * Math.Min(speed * deltaTime, lLeft);
 		}
