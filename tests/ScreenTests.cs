@@ -53,8 +53,8 @@ public class ScreenTests {
 		PlayerPrefs.SetInt("UnlockedLevels", 3);
 		LevelSelection lMenu = Screens.LevelMenu();
 		Engine.Frame();
-		Assert.Equal(Enumerable.Range(0, 10).Select(i => i >= 3), lMenu.Locks.Select(l => l.activeSelf));
-		Assert.Equal(Enumerable.Range(0, 10).Select(i => i < 3), lMenu.LevelButtons.Select(b => b.GetComponent<Button>().enabled));
+		Assert.Equal(Enumerable.Range(0, StaticVariables.MaxLevels).Select(i => i >= 3), lMenu.Locks.Select(l => l.activeSelf));
+		Assert.Equal(Enumerable.Range(0, StaticVariables.MaxLevels).Select(i => i < 3), lMenu.LevelButtons.Select(b => b.GetComponent<Button>().enabled));
 		lMenu.LevelFour();
 		Engine.Frames(300);
 		Assert.Equal("LevelSelection", Application.loadedLevelName);
@@ -80,8 +80,8 @@ public class ScreenTests {
 		Engine.Frame();
 		Transform lDark = GameObject.Find("DarkButtons").transform;
 		Transform lBright = GameObject.Find("BrightButtons").transform;
-		Assert.Equal(Enumerable.Range(0, 10).Select(i => i >= 3), Enumerable.Range(0, 10).Select(i => lDark.GetChild(i).gameObject.activeSelf));
-		Assert.Equal(Enumerable.Range(0, 10).Select(i => i < 3), Enumerable.Range(0, 10).Select(i => lBright.GetChild(i).GetComponent<BoxCollider>().enabled));
+		Assert.Equal(Enumerable.Range(0, StaticVariables.MaxLevels).Select(i => i >= 3), Enumerable.Range(0, StaticVariables.MaxLevels).Select(i => lDark.GetChild(i).gameObject.activeSelf));
+		Assert.Equal(Enumerable.Range(0, StaticVariables.MaxLevels).Select(i => i < 3), Enumerable.Range(0, StaticVariables.MaxLevels).Select(i => lBright.GetChild(i).GetComponent<BoxCollider>().enabled));
 		Engine.Touch(lScreen.Level4);
 		Assert.Equal("Levels", Application.loadedLevelName);
 
